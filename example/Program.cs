@@ -11,44 +11,42 @@ public class scrExample
 	public scrMovingLight lnkLamp, lnkFixedLamp;
 	public Texture2D[] texStatus = { new Texture2D(), new Texture2D(), new Texture2D() };
 	
-	public static scrExample BuildScene(int intWidth, int intHeight)
+	public scrExample(int intWidth, int intHeight)
 	{
 		Screen.width = intWidth;
 		Screen.height = intHeight;
-		scrExample lnkScene = new scrExample();
-		lnkScene.objCamera = new GameObject { tag = "MainCamera" };
-		lnkScene.objCamera.transform.position = new Vector3(0.0f, 0.0f, -10.0f);
-		lnkScene.objCamera.AddComponent<Camera>();
-		lnkScene.objCamera.AddComponent<scrGUI_LanguageManager>().intCurrentLanguage = 1;
+		objCamera = new GameObject { tag = "MainCamera" };
+		objCamera.transform.position = new Vector3(0.0f, 0.0f, -10.0f);
+		objCamera.AddComponent<Camera>();
+		objCamera.AddComponent<scrGUI_LanguageManager>().intCurrentLanguage = 1;
 		
-		lnkScene.objController = new GameObject { tag = "tagController" };
-		lnkScene.objController.AddComponent<AudioSource>();
-		lnkScene.lnkLevelController = lnkScene.objController.AddComponent<scrLevelController>();
-		lnkScene.lnkLevelController.intAllLevels = 3;
-		lnkScene.lnkLevelController.intCurrentWorld = 2;
-		lnkScene.lnkLevelController.adcMenuMusic = new AudioClip();
-		lnkScene.lnkLevelController.adcGameMusic = new AudioClip();
+		objController = new GameObject { tag = "tagController" };
+		objController.AddComponent<AudioSource>();
+		lnkLevelController = objController.AddComponent<scrLevelController>();
+		lnkLevelController.intAllLevels = 3;
+		lnkLevelController.intCurrentWorld = 2;
+		lnkLevelController.adcMenuMusic = new AudioClip();
+		lnkLevelController.adcGameMusic = new AudioClip();
 		
-		lnkScene.objWorld = new GameObject();
-		lnkScene.objWorld.AddComponent<scrWorldController>();
+		objWorld = new GameObject();
+		objWorld.AddComponent<scrWorldController>();
 		
-		lnkScene.objLamp = lnkScene.BuildLamp(new Vector3(-3.0f, 0.0f, 0.0f), out lnkScene.lnkLamp);
-		lnkScene.lnkLamp.fltMoveXRadius = 2.0f;
-		lnkScene.lnkLamp.fltMoveYDirection = 1.0f;
-		lnkScene.lnkLamp.fltSpeed = 0.05f;
-		lnkScene.objFixedLamp = lnkScene.BuildLamp(new Vector3(2.0f, -2.0f, 0.0f), out lnkScene.lnkFixedLamp);
-		lnkScene.lnkFixedLamp.bolControllable = false;
-		lnkScene.lnkFixedLamp.bolCircularMove = true;
-		lnkScene.lnkFixedLamp.fltMoveXRadius = 1.0f;
-		lnkScene.lnkFixedLamp.fltMoveYDirection = -1.0f;
-		lnkScene.lnkFixedLamp.fltSpeed = 0.1f;
+		objLamp = BuildLamp(new Vector3(-3.0f, 0.0f, 0.0f), out lnkLamp);
+		lnkLamp.fltMoveXRadius = 2.0f;
+		lnkLamp.fltMoveYDirection = 1.0f;
+		lnkLamp.fltSpeed = 0.05f;
+		objFixedLamp = BuildLamp(new Vector3(2.0f, -2.0f, 0.0f), out lnkFixedLamp);
+		lnkFixedLamp.bolControllable = false;
+		lnkFixedLamp.bolCircularMove = true;
+		lnkFixedLamp.fltMoveXRadius = 1.0f;
+		lnkFixedLamp.fltMoveYDirection = -1.0f;
+		lnkFixedLamp.fltSpeed = 0.1f;
 		
-		lnkScene.objPlane = new GameObject();
-		lnkScene.objPlane.AddComponent<Rigidbody>();
-		lnkScene.objPlane.AddComponent<scrGlassPlane>().fltRotatingSpeed = 3.0f;
-		lnkScene.objFirefly = new GameObject { tag = "tagFirefly" };
-		lnkScene.objFirefly.AddComponent<Rigidbody>();
-		return lnkScene;
+		objPlane = new GameObject();
+		objPlane.AddComponent<Rigidbody>();
+		objPlane.AddComponent<scrGlassPlane>().fltRotatingSpeed = 3.0f;
+		objFirefly = new GameObject { tag = "tagFirefly" };
+		objFirefly.AddComponent<Rigidbody>();
 	}
 	
 	private GameObject BuildLamp(Vector3 vecPosition, out scrMovingLight lnkLight)
@@ -68,10 +66,10 @@ public class scrExample
 	
 	public GameObject[] Objects()
 	{
-		return new[] { objCamera, objController, objWorld, objLamp, objFixedLamp, objPlane, objFirefly };
+		return new[] { objCamera, objController, objWorld, objLamp, lnkLamp.objLight, objFixedLamp, lnkFixedLamp.objLight, objPlane, objFirefly };
 	}
 	
-	// Awake on each object, then Start on each.
+	// Sends one message to every object of the scene, as the engine calls each script.
 	public void Run(string strMessage)
 	{
 		foreach (GameObject objScene in Objects()) {
@@ -86,12 +84,18 @@ public class scrExample
 		Run("FixedUpdate");
 	}
 	
-	// A left click at the screen point of an object, as the camera sees it.
-	public void Click(GameObject objTarget)
+	// The screen point of an object, as the camera sees it.
+	public Vector3 ScreenPoint(GameObject objTarget)
 	{
 		float fltPixelsPerUnit = Screen.height / 2.0f / 5.0f;
 		Vector3 vecOffset = objTarget.transform.position - objCamera.transform.position;
-		Input.mousePosition = new Vector3(Screen.width / 2.0f + vecOffset.x * fltPixelsPerUnit, Screen.height / 2.0f + vecOffset.y * fltPixelsPerUnit, 0.0f);
+		return new Vector3(Screen.width / 2.0f + vecOffset.x * fltPixelsPerUnit, Screen.height / 2.0f + vecOffset.y * fltPixelsPerUnit, 0.0f);
+	}
+	
+	// A left click on an object for one frame.
+	public void Click(GameObject objTarget)
+	{
+		Input.mousePosition = ScreenPoint(objTarget);
 		Input.mouseButtonsDown[0] = true;
 		Run("Update");
 		Input.mouseButtonsDown[0] = false;
@@ -99,24 +103,26 @@ public class scrExample
 	
 	public static void Main(string[] args)
 	{
-		scrExample lnkScene = BuildScene(args.Length == 2 ? int.Parse(args[0]) : 1366, args.Length == 2 ? int.Parse(args[1]) : 768);
-		scrLevelController lnkController = lnkScene.lnkLevelController;
-		lnkScene.Run("Awake");
-		lnkScene.Run("Start");
+		new scrExample(args.Length == 2 ? int.Parse(args[0]) : 1366, args.Length == 2 ? int.Parse(args[1]) : 768).Play();
+	}
+	
+	private void Play()
+	{
+		Run("Awake");
+		Run("Start");
 		for (int intFrame = 0; intFrame < 20; intFrame++) {
-			lnkScene.Frame();
+			Frame();
 		}
-		Console.WriteLine("Start-up: frame rate " + Application.targetFrameRate + ", quality " + lnkController.intCurrentQuality + ", language " + lnkController.intCurrentLanguage + ", sound " + lnkController.bolSettingsSound + ", vibration " + lnkController.bolSettingsVibration + ", levels " + string.Join(" ", lnkController.intLevels));
-		Console.WriteLine("Resolution: row " + lnkController.intCurrentResolution + " of " + lnkController.intMaxResolutionIndex + ", applied " + Screen.width + "x" + Screen.height);
-		Console.WriteLine("Menu: level loaded " + Application.loadedLevelName);
-		Console.WriteLine("Music: " + (lnkController.audio.isPlaying ? (lnkController.audio.clip == lnkController.adcMenuMusic ? "menu" : "game") + " clip playing" : "nothing playing"));
-		Console.WriteLine("Lamp movement: straight lamp at " + lnkScene.objLamp.transform.position + ", circular lamp at " + lnkScene.objFixedLamp.transform.position);
-		lnkScene.Click(lnkScene.objLamp);
-		lnkScene.Click(lnkScene.objFixedLamp);
-		Console.WriteLine("Lamp switch: controllable lamp intensity " + lnkScene.lnkLamp.fltLightIntensity + ", light scale " + lnkScene.lnkLamp.objLight.transform.localScale + ", sound " + lnkScene.objLamp.GetComponent<AudioSource>().isPlaying + "; other lamp intensity " + lnkScene.lnkFixedLamp.fltLightIntensity + ", light scale " + lnkScene.lnkFixedLamp.objLight.transform.localScale);
-		Collision colFirefly = new Collision { gameObject = lnkScene.objFirefly };
-		lnkScene.objPlane.SendMessage("OnCollisionStay", colFirefly);
-		Console.WriteLine("Glass plane: angular velocity " + lnkScene.objPlane.rigidbody.angularVelocity + ", firefly velocity " + lnkScene.objFirefly.rigidbody.velocity);
-		Console.WriteLine("World: position " + lnkScene.objWorld.transform.position);
+		Console.WriteLine($"Start-up: frame rate {Application.targetFrameRate}, quality {lnkLevelController.intCurrentQuality}, language {lnkLevelController.intCurrentLanguage}, sound {lnkLevelController.bolSettingsSound}, vibration {lnkLevelController.bolSettingsVibration}, levels {string.Join(" ", lnkLevelController.intLevels)}");
+		Console.WriteLine($"Resolution: row {lnkLevelController.intCurrentResolution} of {lnkLevelController.intMaxResolutionIndex}, applied {Screen.width}x{Screen.height}");
+		Console.WriteLine($"Menu: level loaded {Application.loadedLevelName}");
+		Console.WriteLine("Music: " + (!lnkLevelController.audio.isPlaying ? "nothing" : lnkLevelController.audio.clip == lnkLevelController.adcMenuMusic ? "menu clip" : "game clip") + " playing");
+		Console.WriteLine($"Lamp movement: straight lamp at {objLamp.transform.position}, circular lamp at {objFixedLamp.transform.position}");
+		Click(objLamp);
+		Click(objFixedLamp);
+		Console.WriteLine($"Lamp switch: controllable lamp intensity {lnkLamp.fltLightIntensity}, light scale {lnkLamp.objLight.transform.localScale}, sound {lnkLamp.audio.isPlaying}; other lamp intensity {lnkFixedLamp.fltLightIntensity}, light scale {lnkFixedLamp.objLight.transform.localScale}");
+		objPlane.SendMessage("OnCollisionStay", new Collision { gameObject = objFirefly });
+		Console.WriteLine($"Glass plane: angular velocity {objPlane.rigidbody.angularVelocity}, firefly velocity {objFirefly.rigidbody.velocity}");
+		Console.WriteLine($"World: position {objWorld.transform.position}");
 	}
 }

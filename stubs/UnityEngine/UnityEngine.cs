@@ -2,6 +2,7 @@
 // only the state that the game's scripts and the host's part (example/, tests/) read and write.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -49,7 +50,7 @@ namespace UnityEngine
 		{
 			foreach (Component component in components.ToArray())
 			{
-				var method = component.GetType().GetMethod(methodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+				var method = component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 				method?.Invoke(component, method.GetParameters().Length == 0 ? null : new[] { value });
 			}
 		}
@@ -67,7 +68,6 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Component { }
 
-	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class HideInInspector : Attribute { }
 
 	public class Transform : Component
@@ -219,13 +219,11 @@ namespace UnityEngine
 		}
 	}
 
-	public class Texture : Object { }
-
-	public class Texture2D : Texture { }
+	public class Texture2D : Object { }
 
 	public class Material : Object
 	{
-		public Texture mainTexture;
+		public Texture2D mainTexture;
 	}
 
 	public class Renderer : Component
@@ -273,7 +271,7 @@ namespace UnityEngine
 		public static DeviceType deviceType { get; set; } = DeviceType.Desktop;
 	}
 
-	public enum TouchPhase { Began, Moved }
+	public enum TouchPhase { Began }
 
 	public struct Touch
 	{

@@ -46,6 +46,7 @@ public class scrExample
 		objPlane.AddComponent<Rigidbody>();
 		objPlane.AddComponent<scrGlassPlane>().fltRotatingSpeed = 3.0f;
 		objFirefly = new GameObject { tag = "tagFirefly" };
+		objFirefly.transform.position = new Vector3(1.0f, 0.0f, 0.0f);
 		objFirefly.AddComponent<Rigidbody>();
 	}
 	

@@ -26,9 +26,9 @@ public class scrGlassPlane : MonoBehaviour
 	void OnCollisionStay(Collision colGlass)
 	{
 		if(fltRotatingSpeed != 0.0f && colGlass.gameObject.tag == "tagFirefly"){
-        // Only a spinning plane pushes fireflies; the impulse follows the angular velocity, scaled
-        // by 2.5.
-        colGlass.gameObject.rigidbody.AddForce((rigidbody.angularVelocity*2.5f), ForceMode.Impulse);
+        // Only a spinning plane pushes fireflies; the impulse follows the plane's turn round the
+        // firefly, in the play plane, at the angular speed scaled by 2.5.
+        colGlass.gameObject.rigidbody.AddForce(Vector3.Cross(rigidbody.angularVelocity, (colGlass.gameObject.transform.position - transform.position).normalized)*2.5f, ForceMode.Impulse);
 		}
 	}
 }

@@ -191,7 +191,8 @@ public class scrJobTests : scrExample, IDisposable
 		Run("FixedUpdate");
 		Assert.Equal(new Vector3(0.0f, 0.0f, -6.0f), objPlane.rigidbody.angularVelocity);
 		objPlane.SendMessage("OnCollisionStay", new Collision { gameObject = objFirefly });
-		Assert.Equal(new Vector3(0.0f, 0.0f, -15.0f), objFirefly.rigidbody.velocity);
+		// Turning clockwise, the plane pushes a firefly on its right down, along the play plane.
+		Assert.Equal(new Vector3(0.0f, -15.0f, 0.0f), objFirefly.rigidbody.velocity);
 	}
 	
 	[Fact]

@@ -55,7 +55,7 @@ public class scrLevelController : MonoBehaviour
 		intLevels = new int [intAllLevels];
 		
 		//getting current settings if it exist
-		intCurrentQuality = intCurrentQuality = QualitySettings.GetQualityLevel();
+		intCurrentQuality = QualitySettings.GetQualityLevel();
 		// Needs a main camera carrying scrGUI_LanguageManager when this Awake runs.
 		intCurrentLanguage = lnkGUI_LanguageManager.intCurrentLanguage;
 		

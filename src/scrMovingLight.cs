@@ -100,10 +100,10 @@ public class scrMovingLight : MonoBehaviour
 		if (bolCircularMove) {
 			// At parameter 0 this point is the start; the real centre lies one radius to the
 			// right. Example: start (0,0), radius 2, parameter -π/2 gives (2,2).
-			Vector3 TrmNextPosition = new Vector3(trmCircleCenter.x - fltMoveXRadius*Mathf.Cos(fltCircleParameter)+fltMoveXRadius,
+			Vector3 trmNextPosition = new Vector3(trmCircleCenter.x - fltMoveXRadius*Mathf.Cos(fltCircleParameter)+fltMoveXRadius,
 											trmCircleCenter.y - fltMoveXRadius*Mathf.Sin(fltCircleParameter),
 											0.0f);
-			transform.position = Vector3.MoveTowards(transform.position, TrmNextPosition, fltSpeed*10);
+			transform.position = Vector3.MoveTowards(transform.position, trmNextPosition, fltSpeed*10);
 			// Advances by fltSpeed radians per fixed step, signed by the direction.
 			fltCircleParameter -= fltSpeed*fltMoveYDirection;
 			trmCircleCenter += (trmTarget - trmCircleCenter)*fltSpeed;
@@ -145,9 +145,9 @@ public class scrMovingLight : MonoBehaviour
 		}
 	}
 	
-	private bool Interact (float fltInputCoordianteX, float fltInputCoordinateY){
+	private bool Interact (float fltInputCoordinateX, float fltInputCoordinateY){
 		//	raycasting from mouse or touch coordiantes
-		Ray ray = Camera.main.ScreenPointToRay(new Vector3 (fltInputCoordianteX, fltInputCoordinateY, 0));
+		Ray ray = Camera.main.ScreenPointToRay(new Vector3 (fltInputCoordinateX, fltInputCoordinateY, 0));
 		RaycastHit hit ;
 		if (Physics.Raycast(ray,out hit)){
 			// Only the nearest hit counts; a collider in front of the lamp blocks it.

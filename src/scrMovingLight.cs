@@ -81,7 +81,7 @@ public class scrMovingLight : MonoBehaviour
 				Touch t = Input.GetTouch(intIndex);
 				if (t.phase == TouchPhase.Began) {
 				// Each began touch on the lamp toggles it, so two in one frame cancel out.
-				if(Interact(Input.GetTouch(intIndex).position.x, Input.GetTouch(intIndex).position.y)){
+				if(Interact(t.position.x, t.position.y)){
 						ChangeLamp();
 						}
 				}

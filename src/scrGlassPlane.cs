@@ -11,7 +11,7 @@ public class scrGlassPlane : MonoBehaviour
 		if(fltRotatingSpeed != 0.0f){
 		// Cap is twice the set speed, e.g. 3 gives 6 rad/s; the huge torque keeps the plane at
 		// that cap.
-		rigidbody.maxAngularVelocity = fltRotatingSpeed/0.5f;
+		rigidbody.maxAngularVelocity = fltRotatingSpeed*2.0f;
 		} else {
 			rigidbody.freezeRotation = true;
 		}
